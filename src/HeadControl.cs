@@ -79,6 +79,8 @@ public class HeadControl : MonoBehaviour
     public void SetCommandText(string text)
     {
         currentCommandText = text;
+        commandObject.SetCommandList(text);
+        isExecute = true;
     }
 
     public void AddCommand(CommandList.Command command)
@@ -90,6 +92,7 @@ public class HeadControl : MonoBehaviour
     void Start()
     {
         headList.Add(this);
+        CreatePlayerName(gameObject.name);
     }
 
     void CreatePlayerName(string name = "")

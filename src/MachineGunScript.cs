@@ -41,6 +41,8 @@ public class MachineGunScript : MonoBehaviour
         {
             for (int i = 0; i < EC.enemies.Count; i++)
             {
+                if (EC.enemies[i] == null)
+                    continue;
                 // The null check lets the first enemy seed the nearest-distance comparison.
                 if (target == null || Vector3.Distance(this.gameObject.transform.position, EC.enemies[i].transform.position) < Vector3.Distance(this.gameObject.transform.position, target.transform.position))
                 {

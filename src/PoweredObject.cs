@@ -25,20 +25,6 @@ public class PoweredObject : MonoBehaviour
 	}
 
 
-	void OnMouseDown()
-	{
-		if (Input.GetKeyDown (KeyCode.Mouse0)) 
-		{
-			IncreasePower(); 
-
-		}
-		if (Input.GetKeyDown (KeyCode.Mouse1)) 
-		{
-			DecreasePower(); 
-
-		}
-	}
-
     public int GetPower()
     {
         return power;

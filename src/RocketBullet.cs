@@ -39,6 +39,7 @@ public class RocketBullet : BaseBullet
             particleObject.parent = null;
             Destroy(particleObject.gameObject, 2.0f);
             gameObject.SetActive(false);
+            other.gameObject.GetComponent<HealthScript>().TakeDamage(damage);
             Destroy(gameObject);
         }
     }
