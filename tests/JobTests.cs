@@ -47,7 +47,7 @@ public class JobTests
     public void CannonFiresAnArcingShellThatHurtsWhatItHits()
     {
         Play.Start();
-        GameObject enemy = Play.OnlyEnemy("Frontline", -35);
+        GameObject enemy = Play.KeepEnemies("Frontline", -35)[0];
         Play.Do("click CannonPosition", "call CannonPosition AddCommand");
         Assert.Equal(1, Play.Count("Shell(Clone)"));
         Assert.Equal(30f, GameObject.Find("Shell(Clone)").transform.rotation.eulerAngles.z);
@@ -55,5 +55,158 @@ public class JobTests
         Play.Do("wait 3");
         Assert.Equal(10, enemy.GetComponent<HealthScript>().GetHealth());
         Assert.Equal(0, Play.Count("Shell(Clone)"));
+    }
+
+    [Fact]
+    public void MachineGunFiresAtTheSensedEnemyForItsBlock()
+    {
+        Play.Start();
+        GameObject enemy = Play.KeepEnemies("Frontline", -44)[0];
+        Play.Do("click Gun", "call Gun AddCommand");
+        Assert.Equal(1, Play.Count("GunBullet(Clone)"));
+        Play.Do("wait 0.1");
+        Assert.Equal(352.4f, GameObject.Find("Gun").transform.rotation.eulerAngles.z, 0.1f);
+        Play.Do("wait 3");
+        Assert.Equal(10, enemy.GetComponent<HealthScript>().GetHealth());
+        Assert.Equal(0, Play.Count("GunBullet(Clone)"));
+    }
+
+    [Fact]
+    public void PlayerHealthShowsOnItsSliderAndZeroLoses()
+    {
+        Play.Start();
+        HealthScript health = Play.Get<HealthScript>("Player");
+        health.TakeDamage(100);
+        health.Heal(30);
+        Play.Do("wait 0.02");
+        Assert.Equal(430, Play.Get<Slider>("Player").value);
+        health.TakeDamage(430);
+        Play.Do("wait 0.02");
+        Assert.Null(GameObject.Find("Player"));
+        Assert.Equal("LoseScene", SceneManager.requestedScene);
+    }
+
+    [Fact]
+    public void CameraFollowsThePlayer()
+    {
+        Play.Start();
+        Play.Do("click DriveWheel", "wait 0.5");
+        Assert.Equal(Play.Position("Player") + new Vector3(8, 0, -10), Play.Position("MainCamera"));
+    }
+
+    [Fact]
+    public void MenuButtonsLoadScenesAndQuit()
+    {
+        Play.Start();
+        Play.Do("call Menu Instructions");
+        Assert.Equal("Instructions", SceneManager.requestedScene);
+        Play.Do("call Menu MainMenu");
+        Assert.Equal("Menu", SceneManager.requestedScene);
+        Play.Do("call Menu StartGame");
+        Assert.Equal("Testing", SceneManager.requestedScene);
+        Play.Do("call Menu ExitGame");
+        Assert.True(Application.quitRequested);
+    }
+
+    [Fact]
+    public void FiringEffectIsRemovedAtItsAnimationEnd()
+    {
+        Play.Start();
+        Play.Do("click CannonPosition", "call CannonPosition AddCommand", "call FiringEffect(Clone) AnimEnd");
+        Assert.Equal(0, Play.Count("FiringEffect(Clone)"));
+    }
+
+    [Fact]
+    public void ProgrammedHeadRunsOneCommandATickUntilNone()
+    {
+        Play.Start(programmed: true);
+        Play.Do("click BackWheel", "click CannonPosition", "call Player SetCommandText 1:4:0:", "wait 0.5");
+        Assert.True(Play.Position("Player").x > -49.5f);
+        Assert.Equal(0, Play.Count("Shell(Clone)"));
+        Play.Do("wait 0.6");
+        Assert.Equal(1, Play.Count("Shell(Clone)"));
+        Assert.True(Play.Get<HeadControl>("Player").IsFinishExecute());
+        Play.Do("wait 1");
+        float stopped = Play.Position("Player").x;
+        Play.Do("wait 0.5");
+        Assert.Equal(stopped, Play.Position("Player").x);
+        Assert.False(Play.Get<HeadControl>("Player").IsFinishExecute());
+    }
+
+    [Fact]
+    public void HeadShowsItsNameUnderIt()
+    {
+        Play.Start();
+        Play.Do("click DriveWheel", "wait 0.5");
+        Assert.Equal("Player", Play.Get<TextMesh>("NameLabel(Clone)").text);
+        Assert.Equal(Play.Position("Player") + Vector3.down * 2, Play.Position("NameLabel(Clone)"));
+    }
+
+    [Fact]
+    public void CommandIconClickRunsOnTheNextPhysicsStep()
+    {
+        Play.Start();
+        Play.Do("click CannonPosition", "click Icon_FIRE_CANNON");
+        Assert.Equal(0, Play.Count("Shell(Clone)"));
+        Play.Do("wait 0.02");
+        Assert.Equal(1, Play.Count("Shell(Clone)"));
+    }
+
+    [Fact]
+    public void RocketFallsOnTheSensedEnemyAndHurtsIt()
+    {
+        Play.Start();
+        GameObject enemy = Play.KeepEnemies("Frontline", -40)[0];
+        Play.Do("click RocketPosition", "call RocketPosition AddCommand", "wait 1");
+        Assert.Equal(5, enemy.GetComponent<HealthScript>().GetHealth());
+        Assert.Equal(0, Play.Count("Rocket(Clone)"));
+        Assert.Equal(1, Play.Count("Trail"));
+        Play.Do("wait 2");
+        Assert.Equal(0, Play.Count("Trail"));
+    }
+
+    [Fact]
+    public void TurretKillsTheNearestLivingEnemyThenFiresAtTheNext()
+    {
+        Play.Start();
+        GameObject[] enemies = Play.KeepEnemies("Frontline", -20, -40);
+        Play.Do("click Turret", "wait 4");
+        Assert.True(enemies[1] == null);
+        Assert.Equal(30, enemies[0].GetComponent<HealthScript>().GetHealth());
+        Play.Do("wait 3");
+        Assert.True(enemies[0].GetComponent<HealthScript>().GetHealth() < 30);
+    }
+
+    [Fact]
+    public void RangerShootsThePlayerInRange()
+    {
+        Play.Start();
+        Play.KeepEnemies("Ranger", -35);
+        Play.Do("wait 4");
+        Assert.Equal(490, Play.Get<HealthScript>("Player").GetHealth());
+    }
+
+    [Fact]
+    public void EnemyTouchingThePlayerCostsItsDamageAndIsRemoved()
+    {
+        Play.Start();
+        Play.KeepEnemies("Frontline", -48);
+        Play.Do("wait 0.1");
+        Assert.Equal(400, Play.Get<HealthScript>("Player").GetHealth());
+        Assert.Equal(0, Play.Count("Frontline(Clone)"));
+    }
+
+    [Fact]
+    public void ScoreCountsSecondsAndMoreEnemiesCome()
+    {
+        Play.Start();
+        int spawned = Play.Enemies.Count;
+        float scout = Play.Position("Scout").x;
+        Play.Do("wait 3");
+        Assert.Equal("3", Play.Get<Text>("EnemyControlObject").text);
+        Assert.Equal(scout - 150, Play.Position("Scout").x, 0.01f);
+        Play.Do("wait 20");
+        Assert.Equal(spawned + 1, Play.Enemies.Count);
+        Assert.Equal(45, Play.Enemies[spawned].transform.position.x, 5f);
     }
 }

@@ -34,15 +34,18 @@ static class Play
     public static List<GameObject> Enemies => Get<EnemyControl>("EnemyControlObject").enemies;
 
     /// <summary>
-    /// Leaves only the first enemy of the named kind, standing still at x on the ground.
+    /// Leaves only the first enemies of the named kind, one for each x, standing still there.
     /// </summary>
-    public static GameObject OnlyEnemy(string kind, float x)
+    public static GameObject[] KeepEnemies(string kind, params float[] xs)
     {
-        GameObject kept = Enemies.First(e => e != null && e.name == kind + "(Clone)");
-        foreach (GameObject enemy in Enemies.Where(e => e != kept))
+        GameObject[] kept = Enemies.Where(e => e != null && e.name == kind + "(Clone)").Take(xs.Length).ToArray();
+        foreach (GameObject enemy in Enemies.Except(kept))
             Object.Destroy(enemy);
-        kept.SendMessage("SetSpeed", 0f);
-        kept.GetComponent<Rigidbody2D>().MovePosition(new Vector2(x, kept.transform.position.y));
+        for (int i = 0; i < xs.Length; i++)
+        {
+            kept[i].SendMessage("SetSpeed", 0f);
+            kept[i].GetComponent<Rigidbody2D>().MovePosition(new Vector2(xs[i], kept[i].transform.position.y));
+        }
         Engine.Step();
         return kept;
     }
