@@ -166,15 +166,15 @@ public class JobTests
     }
 
     [Fact]
-    public void TurretKillsTheNearestLivingEnemyThenFiresAtTheNext()
+    public void TurretKillsItsTargetThenTheNearestLivingEnemy()
     {
         Play.Start();
-        GameObject[] enemies = Play.KeepEnemies("Frontline", -20, -40);
-        Play.Do("click Turret", "wait 4");
-        Assert.True(enemies[1] == null);
-        Assert.Equal(30, enemies[0].GetComponent<HealthScript>().GetHealth());
-        Play.Do("wait 3");
-        Assert.True(enemies[0].GetComponent<HealthScript>().GetHealth() < 30);
+        GameObject[] enemies = Play.KeepEnemies("Frontline", -42, -20, 0, -40);
+        Object.Destroy(enemies[2]);
+        Play.Do("click Turret", "wait 6");
+        Assert.True(enemies[0] == null);
+        Assert.True(enemies[3] == null);
+        Assert.Equal(30, enemies[1].GetComponent<HealthScript>().GetHealth());
     }
 
     [Fact]
