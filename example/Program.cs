@@ -65,14 +65,21 @@ public static class Program
     /// </summary>
     static void Call(GameObject target, string name, string argument, TextWriter output)
     {
-        MonoBehaviour script = target.GetComponents<MonoBehaviour>().FirstOrDefault(s => s.GetType().GetMethod(name) != null);
-        MethodInfo method = script?.GetType().GetMethod(name);
-        if (method == null || method.GetParameters().Length != (argument == null ? 0 : 1))
+        Type[] parameters = argument == null ? Type.EmptyTypes : new[] { typeof(string) };
+        MonoBehaviour script = target.GetComponents<MonoBehaviour>().FirstOrDefault(s => s.GetType().GetMethod(name, parameters) != null);
+        if (script == null)
         {
             output.WriteLine("no method " + name + (argument == null ? "()" : "(text)") + " on " + target.name);
             return;
         }
-        method.Invoke(script, argument == null ? null : new object[] { argument });
+        try
+        {
+            script.GetType().GetMethod(name, parameters).Invoke(script, argument == null ? null : new object[] { argument });
+        }
+        catch (TargetInvocationException e)
+        {
+            output.WriteLine(e.InnerException.GetType().Name + ": " + e.InnerException.Message);
+        }
         Engine.Step();
     }
 
