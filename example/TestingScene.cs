@@ -98,11 +98,13 @@ public static class TestingScene
         gun.bulletPrefab = Engine.MakePrefab(Bullet<MachineGunBullet>("GunBullet", PlayerBullet, 5).gameObject).transform;
 
         MovementScript drive = Part("DriveWheel", player, 0, -1, CommandList.Command.NONE).gameObject.AddComponent<MovementScript>();
+        drive.transform.parent = null;
         drive.vehicle = player;
         drive.offset = new Vector3(0, -1);
         drive.dir = Direction.FORWARDS;
 
         MachineGunScript turret = Part("Turret", player, 0, 2.2f, CommandList.Command.NONE).gameObject.AddComponent<MachineGunScript>();
+        turret.transform.parent = null;
         turret.vehicle = player;
         turret.offset = new Vector3(0, 2.2f);
         turret.bullet = Engine.MakePrefab(Make("TurretBullet", new Vector3(0, 0), null, PlayerBullet, 0.3f, 0.3f));

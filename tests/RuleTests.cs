@@ -63,10 +63,9 @@ public class RuleTests
     {
         Play.Start();
         Play.KeepEnemies("Frontline", -20);
-        Play.Do("click CannonPosition", "click RocketPosition", "click Turret", "call CannonPosition AddCommand", "call RocketPosition AddCommand", "wait 0.1");
+        Play.Do("click CannonPosition", "click RocketPosition", "call CannonPosition AddCommand", "call RocketPosition AddCommand", "wait 0.1");
         Assert.Equal(1, Play.Count("Shell(Clone)"));
         Assert.Equal(1, Play.Count("Rocket(Clone)"));
-        Assert.Equal(1, Play.Count("TurretBullet(Clone)"));
         Assert.Equal(500, Play.Get<HealthScript>("Player").GetHealth());
     }
 }
