@@ -12,9 +12,12 @@ public class BaseBullet : MonoBehaviour
         if (this.gameObject.activeSelf && other.gameObject != owner)
         {
             this.gameObject.SetActive(false);
-            other.gameObject.GetComponent<HealthScript>().TakeDamage(damage);
+            if (other.gameObject.GetComponent<HealthScript>() != null)
+            {
+                other.gameObject.GetComponent<HealthScript>().TakeDamage(damage);
 
-            print(other.gameObject.GetComponent<HealthScript>().GetHealth());
+                print(other.gameObject.GetComponent<HealthScript>().GetHealth());
+            }
             Destroy(gameObject);
         }
     }

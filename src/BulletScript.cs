@@ -33,8 +33,11 @@ public class BulletScript : MonoBehaviour
         //target not same, can damage
         if (col.tag != this.tag)
         {
-            col.gameObject.GetComponent<HealthScript>().TakeDamage(damage);
-            print(col.gameObject.GetComponent<HealthScript>().GetHealth());
+            if (col.gameObject.GetComponent<HealthScript>() != null)
+            {
+                col.gameObject.GetComponent<HealthScript>().TakeDamage(damage);
+                print(col.gameObject.GetComponent<HealthScript>().GetHealth());
+            }
             Destroy(this.gameObject);
         }
     }

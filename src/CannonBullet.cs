@@ -23,7 +23,7 @@ public class CannonBullet : BaseBullet
 	{
 		float newSpeed = speed; 
 		// For upTime seconds the bullet flies straight. Then its z angle is mirrored, for example
-		// 30 becomes -30, so it arcs the other way.
+		// 30 becomes 330 (-30 kept from 0 to 360, as eulerAngles reads), so it arcs the other way.
 		if (counter < upTime) 
 		{
 			counter += Time.deltaTime; //Time.deltaTime = last frame to the current frame
@@ -31,7 +31,7 @@ public class CannonBullet : BaseBullet
 			if (counter >= upTime) 
 			{
 				currentAngle = transform.rotation.eulerAngles;
-				currentAngle.z = currentAngle.z * -1;
+				currentAngle.z = (360 - currentAngle.z) % 360;
 			}
 		}
 		else if (transform.rotation.eulerAngles != currentAngle) 

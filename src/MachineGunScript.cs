@@ -72,9 +72,9 @@ public class MachineGunScript : MonoBehaviour
             bul.GetComponent<BulletScript>().SetDamage(damage);
             // The bullet takes the gun's tag so BulletScript ignores hits on the same side.
             bul.tag = this.tag;
-            // Mass is 1, so the impulse is 1000 times power times deltaTime, and doubling power
+            // Mass is 1, so the impulse is 1000 times power times fixedDeltaTime, and doubling power
             // doubles launch speed.
-            bul.GetComponent<Rigidbody2D>().AddForce(this.transform.up * 1000 * power.GetPower() * Mathf.Pow( bul.GetComponent<Rigidbody2D>().mass, -1) * Time.deltaTime, ForceMode2D.Impulse);
+            bul.GetComponent<Rigidbody2D>().AddForce(this.transform.up * 1000 * power.GetPower() * Mathf.Pow( bul.GetComponent<Rigidbody2D>().mass, -1) * Time.fixedDeltaTime, ForceMode2D.Impulse);
             timer = 0;
         }
     }

@@ -24,7 +24,7 @@ public class PowerControlScript : MonoBehaviour
             if (powerControlMode)
             {
                 powerControlMode = false;
-                
+                modeDisplay.text = "";
 
             }
             else

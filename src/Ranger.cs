@@ -35,9 +35,9 @@ public class Ranger : MonoBehaviour
             // The bullet copies this enemy's tag, so tag checks treat it as coming from this
             // enemy's side.
             _G.tag = tag;
-            // Impulse of 250 divided by mass 1, times deltaTime, so the bullet's speed depends on
-            // the frame time of the firing frame.
-            _G.GetComponent<Rigidbody2D>().AddForce((Vector3.left * 250) * Mathf.Pow(_G.GetComponent<Rigidbody2D>().mass, -1) * Time.deltaTime, ForceMode2D.Impulse);
+            // Impulse of 250 divided by mass 1, times fixedDeltaTime, so the bullet's speed does not
+            // depend on the frame time of the firing frame.
+            _G.GetComponent<Rigidbody2D>().AddForce((Vector3.left * 250) * Mathf.Pow(_G.GetComponent<Rigidbody2D>().mass, -1) * Time.fixedDeltaTime, ForceMode2D.Impulse);
             timer = 0;
         }
     }

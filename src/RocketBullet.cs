@@ -18,8 +18,7 @@ public class RocketBullet : BaseBullet
     void Update()
     {
         Vector2 newPosition = transform.position + transform.right * speed;
-        // Moves by fixedDeltaTime even though this runs in Update.
-        transform.position = Vector2.MoveTowards(transform.position, newPosition, Time.fixedDeltaTime * speed);
+        transform.position = Vector2.MoveTowards(transform.position, newPosition, Time.deltaTime * speed);
     }
 
     private void OnTriggerEnter2D(Collider2D other)
@@ -39,7 +38,8 @@ public class RocketBullet : BaseBullet
             particleObject.parent = null;
             Destroy(particleObject.gameObject, 2.0f);
             gameObject.SetActive(false);
-            other.gameObject.GetComponent<HealthScript>().TakeDamage(damage);
+            if (other.gameObject.GetComponent<HealthScript>() != null)
+                other.gameObject.GetComponent<HealthScript>().TakeDamage(damage);
             Destroy(gameObject);
         }
     }

@@ -68,4 +68,16 @@ public class RuleTests
         Assert.Equal(1, Play.Count("Rocket(Clone)"));
         Assert.Equal(500, Play.Get<HealthScript>("Player").GetHealth());
     }
+
+    [Fact]
+    public void BulletsThatHitAnObjectWithoutHealthVanish()
+    {
+        Play.Start();
+        Play.KeepEnemies("Frontline", -35);
+        GameObject wall = new GameObject("Wall") { layer = TestingScene.Enemy };
+        wall.transform.position = new Vector3(-46, 2);
+        wall.AddComponent<Collider2D>().size = new Vector2(1, 4);
+        Play.Do("click CannonPosition", "click RocketPosition", "click Turret", "call CannonPosition AddCommand", "call RocketPosition AddCommand", "wait 0.5");
+        Assert.Equal(0, Play.Count("Shell(Clone)") + Play.Count("Rocket(Clone)") + Play.Count("TurretBullet(Clone)"));
+    }
 }
