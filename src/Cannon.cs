@@ -53,7 +53,7 @@ public class Cannon : MonoBehaviour
 		if(firingEffectPrefab != null)
 		{
 			Transform firingEffectClone = Instantiate(firingEffectPrefab, firingPosition.transform.position, 
-				Quaternion.identity) as Transform;
+				Quaternion.identity);
 			// The effect copies the cannon's scale so it mirrors along with it.
 			firingEffectClone.localScale = this.transform.localScale;
 		}

@@ -41,7 +41,7 @@ public class Movement : MonoBehaviour
         speed = Mathf.Min(speed, maximumSpeed);
         speed = Mathf.Max(speed, -maximumSpeed);
 
-        Vector2 newPosition = (Vector2)transform.position + (Vector2)(transform.right * (float)GetDirection() * maximumSpeed);
+        Vector2 newPosition = transform.position + transform.right * GetDirection() * maximumSpeed;
         // Only the size of speed is used here; the direction comes from GetDirection through
         // newPosition.
         transform.position = Vector2.MoveTowards(transform.position, newPosition, Time.fixedDeltaTime * Mathf.Abs(speed));
