@@ -35,14 +35,14 @@ public static class TestingScene
 
     static T Bullet<T>(string name, int layer, int damage) where T : BaseBullet, new()
     {
-        T bullet = Make(name, new Vector3(0, 0), null, layer, 0.4f, 0.4f, true).AddComponent<T>();
+        T bullet = Make(name, Vector3.zero, null, layer, 0.4f, 0.4f, true).AddComponent<T>();
         bullet.damage = damage;
         return bullet;
     }
 
     static GameObject Foe(string name, int health)
     {
-        GameObject foe = Make(name, new Vector3(0, 0), null, Enemy, 2, 2, true);
+        GameObject foe = Make(name, Vector3.zero, null, Enemy, 2, 2, true);
         foe.tag = "Enemy";
         foe.AddComponent<Rigidbody2D>().gravityScale = 0;
         foe.AddComponent<HealthScript>().MaxHealth = health;
@@ -70,7 +70,7 @@ public static class TestingScene
         player.AddComponent<PlayerhealthScript>().display = player.AddComponent<Slider>();
         HeadControl head = player.AddComponent<HeadControl>();
         head.realtimeExecute = !programmed;
-        head.playerNamePrefab = Engine.MakePrefab(Make("NameLabel", new Vector3(0, 0))).AddComponent<TextMesh>();
+        head.playerNamePrefab = Engine.MakePrefab(Make("NameLabel", Vector3.zero)).AddComponent<TextMesh>();
         player.AddComponent<CommandList>().list = new List<CommandList.Command>();
 
         Movement movement = player.AddComponent<Movement>();
@@ -81,7 +81,7 @@ public static class TestingScene
         cannon.firingPosition = Part("CannonPosition", player, 1.5f, 1, CommandList.Command.FIRE_CANNON).gameObject;
         cannon.firingPosition.transform.rotation = Quaternion.Euler(0, 0, 30);
         cannon.bulletPrefab = Engine.MakePrefab(Bullet<CannonBullet>("Shell", PlayerBullet, 20).gameObject).transform;
-        cannon.firingEffectPrefab = Engine.MakePrefab(Make("FiringEffect", new Vector3(0, 0))).AddComponent<Effect>().transform;
+        cannon.firingEffectPrefab = Engine.MakePrefab(Make("FiringEffect", Vector3.zero)).AddComponent<Effect>().transform;
 
         Rocket rocket = player.AddComponent<Rocket>();
         rocket.rocketPosition = Part("RocketPosition", player, 0, 1, CommandList.Command.FIRE_ROCKET).transform;
@@ -107,23 +107,23 @@ public static class TestingScene
         turret.transform.parent = null;
         turret.vehicle = player;
         turret.offset = new Vector3(0, 2.2f);
-        turret.bullet = Engine.MakePrefab(Make("TurretBullet", new Vector3(0, 0), null, PlayerBullet, 0.3f, 0.3f));
+        turret.bullet = Engine.MakePrefab(Make("TurretBullet", Vector3.zero, null, PlayerBullet, 0.3f, 0.3f));
         turret.damage = 10;
         turret.range = 20;
         turret.reload = 1;
 
         GameObject ranger = Foe("Ranger", 20);
-        ranger.AddComponent<Ranger>().bullet = Engine.MakePrefab(Make("RangerBullet", new Vector3(0, 0), null, EnemyBullet, 0.3f, 0.3f));
+        ranger.AddComponent<Ranger>().bullet = Engine.MakePrefab(Make("RangerBullet", Vector3.zero, null, EnemyBullet, 0.3f, 0.3f));
         GameObject frontline = Foe("Frontline", 30);
         frontline.AddComponent<Frontline>();
         GameObject flying = Foe("Flying", 20);
         flying.AddComponent<Flying>();
-        EnemyControl enemyControl = Make("EnemyControlObject", new Vector3(0, 0)).AddComponent<EnemyControl>();
+        EnemyControl enemyControl = Make("EnemyControlObject", Vector3.zero).AddComponent<EnemyControl>();
         enemyControl.enemyPrefabs = new[] { Engine.MakePrefab(frontline), Engine.MakePrefab(flying), Engine.MakePrefab(ranger) };
         enemyControl.player = player.transform;
         enemyControl.scorecounter = enemyControl.gameObject.AddComponent<Text>();
 
-        PowerControlScript powerControl = Make("PowerControl", new Vector3(0, 0)).AddComponent<PowerControlScript>();
+        PowerControlScript powerControl = Make("PowerControl", Vector3.zero).AddComponent<PowerControlScript>();
         powerControl.TotalPowerDisplay = powerControl.gameObject.AddComponent<Slider>();
         powerControl.modeDisplay = powerControl.gameObject.AddComponent<Text>();
         powerControl.modeDisplay.text = "Power Control Mode";
@@ -136,7 +136,7 @@ public static class TestingScene
 
         Make("top", new Vector3(0, 3), null, Top, 1000, 0.2f);
         Make("Scout", new Vector3(45, 8)).AddComponent<EnemyScript>();
-        Make("Menu", new Vector3(0, 0)).AddComponent<SceneManagementScript>();
+        Make("Menu", Vector3.zero).AddComponent<SceneManagementScript>();
 
         List<CommandIcon> icons = new List<CommandIcon>();
         for (CommandList.Command command = CommandList.Command.MOVE_FORWARD; command <= CommandList.Command.FIRE_MACHINEGUN; command++)
@@ -145,7 +145,7 @@ public static class TestingScene
             icon.type = command;
             icons.Add(icon);
         }
-        Make("GameProgram", new Vector3(0, 0)).AddComponent<GameProgram>().icons = icons.ToArray();
+        Make("GameProgram", Vector3.zero).AddComponent<GameProgram>().icons = icons.ToArray();
 
         Engine.Step();
     }

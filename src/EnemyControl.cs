@@ -44,7 +44,7 @@ public class EnemyControl : MonoBehaviour
 
     private void NewEnemy (GameObject _Pre, Vector3 _Pos, int _I)
     {
-        GameObject _Inst = Instantiate(_Pre, _Pos, Quaternion.Euler(0, 0, 0));
+        GameObject _Inst = Instantiate(_Pre, _Pos, Quaternion.identity);
         _Inst.SendMessage("SetTarget", player);
 
         enemies.Add(_Inst);

@@ -38,7 +38,7 @@ public class Frontline : MonoBehaviour
     public Vector3 GetDirection (Vector3 _A, Vector3 _B)
     {
         Vector3 _D = _A - _B;
-        Vector3 _R = new Vector3(0, 0, 0);
+        Vector3 _R = Vector3.zero;
 
         if (_D.x >= _D.y && _D.x >= _D.z)
         {

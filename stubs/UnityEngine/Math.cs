@@ -12,6 +12,7 @@ namespace UnityEngine
             this.x = x; this.y = y; this.z = z;
         }
 
+        public static Vector3 zero => new Vector3(0, 0);
         public static Vector3 left => new Vector3(-1, 0);
         public static Vector3 right => new Vector3(1, 0);
         public static Vector3 down => new Vector3(0, -1);
