@@ -49,14 +49,14 @@ public class Movement : MonoBehaviour
 
     int GetDirection()
     {
-        int currentAngle = (int)currentDirection;
+        int direction = (int)currentDirection;
         // A negative x scale means the vehicle is mirrored, so the sign of the direction is
         // flipped.
         if (transform.localScale.x < 0.0f)
         {
-            currentAngle *= -1;
+            direction *= -1;
         }
-        return currentAngle;
+        return direction;
     }
 
     public void ChangeDirection(MoveDirection direction)
