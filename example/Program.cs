@@ -101,7 +101,7 @@ public static class Program
                 line += " text \"" + text.text + "\"";
             else if (component is TextMesh label)
                 line += " label \"" + label.text + "\"";
-            else if (component is HeadControl head && head.IsFinishExecute())
+            else if (component is HeadControl head && head.IsExecuting())
                 line += " running its program";
             else if (component is Movement movement)
                 line += " " + movement.currentDirection;

@@ -206,9 +206,9 @@ public class HeadControl : MonoBehaviour
     }
 
     /// <summary>
-    /// Returns isExecute, so it is true while execution is still running.
+    /// True while a programmed list is still running.
     /// </summary>
-    public bool IsFinishExecute()
+    public bool IsExecuting()
     {
         return isExecute;
     }

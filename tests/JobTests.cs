@@ -125,12 +125,12 @@ public class JobTests
         Assert.Equal(0, Play.Count("Shell(Clone)"));
         Play.Do("wait 0.6");
         Assert.Equal(1, Play.Count("Shell(Clone)"));
-        Assert.True(Play.Get<HeadControl>("Player").IsFinishExecute());
+        Assert.True(Play.Get<HeadControl>("Player").IsExecuting());
         Play.Do("wait 1");
         float stopped = Play.Position("Player").x;
         Play.Do("wait 0.5");
         Assert.Equal(stopped, Play.Position("Player").x);
-        Assert.False(Play.Get<HeadControl>("Player").IsFinishExecute());
+        Assert.False(Play.Get<HeadControl>("Player").IsExecuting());
     }
 
     [Fact]
